@@ -69,6 +69,14 @@ namespace leflyiathan
             }
         }
 
+        public static void BigEelAI_Update(On.BigEelAI.orig_Update orig, global::BigEelAI self)
+        {
+            int waterLevel = self.eel.room.defaultWaterLevel;
+            self.eel.room.defaultWaterLevel = self.eel.room.TileHeight;
+            orig(self);
+            self.eel.room.defaultWaterLevel = waterLevel;
+        }
+
         public static global::CreatureTemplate.Relationship BigEelAI_IUseARelationshipTracker_UpdateDynamicRelationship(On.BigEelAI.orig_IUseARelationshipTracker_UpdateDynamicRelationship orig, global::BigEelAI self, global::RelationshipTracker.DynamicRelationship dRelation)
         {
             global::CreatureTemplate.Relationship result = self.StaticRelationship(dRelation.trackerRep.representedCreature);

@@ -39,10 +39,8 @@ namespace leflyiathan
         public static void BigEel_Swim(On.BigEel.orig_Swim orig, global::BigEel self)
         {
             orig(self);
-            MovementConnection movementConnection = null;
             if (self.safariControlled && self.inputWithDiagonals != null && (self.inputWithDiagonals.Value.x != 0 || self.inputWithDiagonals.Value.y != 0))
             {
-                movementConnection = new MovementConnection(MovementConnection.MovementType.Standard, self.room.GetWorldCoordinate(self.mainBodyChunk.pos), self.room.GetWorldCoordinate(self.mainBodyChunk.pos + new Vector2(self.inputWithDiagonals.Value.x, self.inputWithDiagonals.Value.y) * 20f * 12f), 2);
                 if (self.attackPos == null && self.jawCharge > 0f)
                 {
                     self.attackPos = self.mainBodyChunk.pos + new Vector2(self.inputWithDiagonals.Value.x, self.inputWithDiagonals.Value.y) * 20f * 12f;

@@ -37,23 +37,15 @@ namespace On
 }
 
 public class World { }
-public class WorldCoordinate { }
 public class AbstractCreature { }
 public class Player { public struct InputPackage { public int x, y; } }
 public class BodyChunk { public Vector2 pos, vel; public float submersion; }
 public class Tracker { public class CreatureRepresentation { public AbstractCreature representedCreature; } }
 public class RelationshipTracker { public class DynamicRelationship { public Tracker.CreatureRepresentation trackerRep; } }
 
-public class MovementConnection
-{
-    public enum MovementType { Standard }
-    public MovementConnection(MovementType type, WorldCoordinate startCoord, WorldCoordinate destinationCoord, int distance) { }
-}
-
 public class Room
 {
     public int defaultWaterLevel = 10, TileHeight = 40;
-    public WorldCoordinate GetWorldCoordinate(Vector2 pos) => new WorldCoordinate();
 }
 
 public class CreatureTemplate

@@ -51,10 +51,10 @@ namespace leflyiathan
                 float chargeStr = Mathf.InverseLerp(400f, 150f, Vector2.Distance(self.mainBodyChunk.pos, self.attackPos.Value)) * (1f - self.jawChargeFatigue) * Mathf.InverseLerp(-1f, 1f, Vector2.Dot((self.bodyChunks[1].pos - self.mainBodyChunk.pos).normalized, (self.bodyChunks[1].pos - self.attackPos.Value).normalized));
                 self.mainBodyChunk.vel *= 0.9f / Mathf.Lerp(1f, 0.9f, self.mainBodyChunk.submersion * chargeStr);
                 self.bodyChunks[1].vel *= 0.9f / Mathf.Lerp(1f, 0.9f, self.bodyChunks[1].submersion * chargeStr);
-                Vector2 normalized = Custom.DirVec(self.attackPos.Value, self.mainBodyChunk.pos);
+                Vector2 direction = Custom.DirVec(self.attackPos.Value, self.mainBodyChunk.pos);
                 for (int i = 2; i < self.bodyChunks.Length; i++)
                 {
-                    self.bodyChunks[i].vel += normalized * chargeStr * (1f - self.bodyChunks[i].submersion) * 0.5f / Mathf.Lerp(i, 3f, 0.3f);
+                    self.bodyChunks[i].vel += direction * chargeStr * (1f - self.bodyChunks[i].submersion) * 0.5f / Mathf.Lerp(i, 3f, 0.3f);
                 }
             }
         }

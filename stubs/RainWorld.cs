@@ -43,10 +43,7 @@ public class BodyChunk { public Vector2 pos, vel; public float submersion; }
 public class Tracker { public class CreatureRepresentation { public AbstractCreature representedCreature; } }
 public class RelationshipTracker { public class DynamicRelationship { public Tracker.CreatureRepresentation trackerRep; } }
 
-public class Room
-{
-    public int defaultWaterLevel = 10, TileHeight = 40;
-}
+public class Room { public int defaultWaterLevel = 10, TileHeight = 40; }
 
 public class CreatureTemplate
 {
